@@ -1,0 +1,28 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Content;
+
+public sealed partial class EffectPass
+{
+	private Texture2D texture;
+	private Color[] pixels;
+	private SpriteBatch spriteBatch;
+	private GraphicsDevice device;
+	private float time;
+	private Effect effect;
+	private float offset;
+	private int size = 256;
+
+
+
+	public EffectPass(Game game, int scale)
+	{
+		// Overrides the default size of 256 before bb runs, so bb sees the passed scale.
+		size = scale;
+		// Needs the 2DNoise effect in the content project, otherwise loading throws.
+		effect = game.Content.Load<Effect>("Shaders/2DNoise");
+		spriteBatch = new SpriteBatch(game.GraphicsDevice);
+		device = game.GraphicsDevice;
+		bb();
+	}
+}
