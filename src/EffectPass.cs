@@ -25,4 +25,20 @@ public sealed partial class EffectPass
 		device = game.GraphicsDevice;
 		bb();
 	}
+
+	/// <summary>
+	/// Builds the size x size base texture from random grey noise.
+	/// </summary>
+	private void bb()
+	{
+		System.Random random = new System.Random();
+		pixels = new Color[size * size];
+		for (int i = 0; i < pixels.Length; i++)
+		{
+			byte value = (byte)random.Next(256);
+			pixels[i] = new Color(value, value, value);
+		}
+		texture = new Texture2D(device, size, size);
+		texture.SetData(pixels);
+	}
 }

@@ -20,4 +20,59 @@ public sealed partial class Gradient
 		aq(oneSine);
 		ar(nl());
 	}
+
+	/// <summary>
+	/// oneSine: the phase runs back and forth over the colours; otherwise it wraps round to the
+	/// first.
+	/// </summary>
+	public void aq(bool oneSine)
+	{
+		singleWave = oneSine;
+	}
+
+	/// <summary>
+	/// The blend of the two colours either side of the phase.
+	/// </summary>
+	public Color nl()
+	{
+		int index = (int)phase;
+		return Color.Lerp(colors[index % colors.Length], colors[(index + 1) % colors.Length], phase - index);
+	}
+
+	public void ar(Color color)
+	{
+		currentColor = color;
+	}
+
+	public Color aq()
+	{
+		return currentColor;
+	}
+
+	/// <summary>
+	/// The phase moves speed hundredths of a colour a second.
+	/// </summary>
+	public void aq(GameTime gameTime)
+	{
+		phase += direction * speed * (float)gameTime.ElapsedGameTime.TotalSeconds / 100f;
+		if (singleWave)
+		{
+			int last = colors.Length - 1;
+			if (phase >= last)
+			{
+				phase = last;
+				direction = -1;
+			}
+			else if (phase <= 0)
+			{
+				phase = 0;
+				direction = 1;
+			}
+		}
+		else
+		{
+			phase %= colors.Length;
+		}
+		ar(nl());
+	}
 }

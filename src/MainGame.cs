@@ -427,7 +427,7 @@ public sealed class MainGame : Game
         loaderThread.Priority = ThreadPriority.Normal;
 
         loaderThread.Start();
-        Screens[0].nn();
+        while (Textures == null) Thread.Sleep(1);
         Textures.ns();
         if (ReadSetting("ComputerIndex") != "=")
         {
@@ -497,6 +497,7 @@ public sealed class MainGame : Game
         {
             Screens[0].bp("-1");
         }
+        Screens[0].nn();
 
         if (ReadSetting("FOV") != "=")
         {
@@ -1054,9 +1055,7 @@ public sealed class MainGame : Game
                     break;
                 case TransitionPhase.Reload:
                     {
-                        // Reload calls nn on every frame. Nothing in this method moves Phase on
-                        // from Reload; Phase is public and static, so only other code can set it
-                        // back to FadeIn.
+                        // nn makes the cubes' next starfield and sets Phase back to FadeIn.
                         Screens[0].nn();
                     }
                     break;

@@ -32,5 +32,41 @@ public sealed class Starfield
 		random = new Random((int)DateTime.Now.Ticks);
 	}
 
+	/// <summary>
+	/// s is the stars' colour as System.Drawing.Color.ToArgb() text; "-1" is white.
+	/// </summary>
+	public void bp(string s)
+	{
+		palette.Clear();
+		palette.Add(System.Drawing.Color.FromArgb(int.Parse(s)));
+	}
 
+	/// <summary>
+	/// Makes a new texture of stars scattered at random on black, in the palette's colours, and
+	/// ends the Reload phase.
+	/// </summary>
+	public void nn()
+	{
+		Color[] pixels = new Color[width * height];
+		for (int i = 0; i < pixels.Length; i++)
+		{
+			pixels[i] = Color.Black;
+		}
+		stars = new List<Vector2>();
+		for (index = 0; index < pixels.Length / 200; index++)
+		{
+			Vector2 star = new Vector2(random.Next(width), random.Next(height));
+			System.Drawing.Color color = palette[random.Next(palette.Count)];
+			stars.Add(star);
+			pixels[(int)star.Y * width + (int)star.X] = new Color(color.R, color.G, color.B);
+		}
+		starTexture = new Texture2D(MainGame.GraphicsManager.GraphicsDevice, width, height);
+		starTexture.SetData(pixels);
+		MainGame.Phase = MainGame.TransitionPhase.FadeIn;
+	}
+
+	public Texture2D no()
+	{
+		return starTexture;
+	}
 }
