@@ -655,7 +655,7 @@ public sealed class MainGame : Game
         WriteSetting("OnScreen", "True");
         WriteSetting("TextFont", "5");
         WriteSetting("OnScreenFont", "2");
-        WriteSetting("TimeColor", "-1");
+        WriteSetting("TimeColor", "1");
     }
     private void WriteSetting(string name, string value)
     {
@@ -722,6 +722,7 @@ public sealed class MainGame : Game
         fonts[5] = Content.Load<SpriteFont>("Mdrn");
         fonts[6] = Content.Load<SpriteFont>("Mono");
         fonts[7] = Content.Load<SpriteFont>("Tchwrtr");
+        infoFont = fonts[0];
 
 
         // The background colour cycles through these nine colours.
