@@ -635,7 +635,7 @@ public sealed class MainGame : Game
     }
 
     //reset registry sequence
-    private void ResetSettings()
+    internal static void ResetSettings()
     {
 
         // These values must match the strings parsed in Initialize and LoadContent; for example
@@ -657,7 +657,7 @@ public sealed class MainGame : Game
         WriteSetting("OnScreenFont", "2");
         WriteSetting("TimeColor", "1");
     }
-    private void WriteSetting(string name, string value)
+    internal static void WriteSetting(string name, string value)
     {
         // CreateSubKey opens the key for writing, creating it if needed, under
         // HKEY_CURRENT_USER\SOFTWARE\<ProductName>.
@@ -801,7 +801,7 @@ public sealed class MainGame : Game
         }
 
     }
-    private string ReadSetting(string name)
+    internal static string ReadSetting(string name)
     {
         // OpenSubKey opens read-only and returns null when the key does not exist.
         RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\" + System.Windows.Forms.Application.ProductName);
