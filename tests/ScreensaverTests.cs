@@ -215,8 +215,11 @@ public class ScreensaverTests
     }
 
     [Fact]
-    public void PreviewRunsInItsHostUntilTheHostIsHidden()
+    public void PreviewRunsInItsHostUntilTheHostCloses()
     {
+        // The preview is another process: it reads the values that this one has written to disk.
+        Settings();
+        Registry.CurrentUser.OpenSubKey(Key).Flush();
         Form host = new Form();
         host.Show();
         Application.DoEvents();
@@ -226,14 +229,15 @@ public class ScreensaverTests
         try
         {
             Assert.False(preview.WaitForExit(4000));
-            host.Hide();
+            // Closing the host destroys its X window, and the preview's window inside it.
+            host.Close();
             Application.DoEvents();
             Assert.True(preview.WaitForExit(5000));
         }
         finally
         {
             if (!preview.HasExited) preview.Kill();
-            host.Close();
+            host.Dispose();
         }
     }
 }

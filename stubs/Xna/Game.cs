@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -54,14 +55,18 @@ namespace Microsoft.Xna.Framework
             Stopwatch clock = Stopwatch.StartNew();
             TimeSpan last = TimeSpan.Zero;
             Exception failure = null;
-            Timer timer = new Timer();
-            timer.Interval = 15;
-            timer.Tick += delegate
+            TimeSpan frame = TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
+            // The loop pumps the window's messages itself and needs no quit message, so it ends
+            // even when the window is already gone, as in a host that closed.
+            form.FormClosed += delegate { exitRequested = true; };
+            form.Show();
+            while (!exitRequested)
             {
+                Application.DoEvents();
                 try
                 {
                     TimeSpan now = clock.Elapsed;
-                    GameTime gameTime = new GameTime(IsFixedTimeStep ? TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60) : now - last);
+                    GameTime gameTime = new GameTime(IsFixedTimeStep ? frame : now - last);
                     last = now;
                     if (!exitRequested) Update(gameTime);
                     if (!exitRequested) { Draw(gameTime); GraphicsDevice.Present(); }
@@ -72,16 +77,10 @@ namespace Microsoft.Xna.Framework
                     failure = e;
                     exitRequested = true;
                 }
-                if (exitRequested)
-                {
-                    // Ends the loop even when the window is already gone, as in a host that closed.
-                    form.Close();
-                    Application.ExitThread();
-                }
-            };
-            timer.Start();
-            Application.Run(form);
-            timer.Dispose();
+                TimeSpan wait = last + frame - clock.Elapsed;
+                if (wait > TimeSpan.Zero) Thread.Sleep(wait);
+            }
+            form.Close();
             if (Exiting != null) Exiting(this, EventArgs.Empty);
             foreach (GameComponent component in Components)
             {
