@@ -23,8 +23,8 @@ public sealed class FpsCounter : DrawableGameComponent
 	}
 	protected override void UnloadContent()
 	{
-		// This unloads everything in the shared content manager, not only this font.
-		game.Content.Unload();
+		// The font stays: it comes from the shared content manager, which other components still use.
+		this.spriteBatch.Dispose();
 	}
 	public override void Update(GameTime gameTime)
 	{

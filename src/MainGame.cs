@@ -663,6 +663,7 @@ public sealed class MainGame : Game
         // HKEY_CURRENT_USER\SOFTWARE\<ProductName>.
         RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\" + System.Windows.Forms.Application.ProductName);
         key.SetValue(name, value);
+        key.Close();
     }
 
     protected override void LoadContent()
@@ -809,7 +810,9 @@ public sealed class MainGame : Game
         if (key != null)
         {
             // GetValue returns null for a missing value, and the cast passes that null through.
-            return (string)key.GetValue(name);
+            string value = (string)key.GetValue(name);
+            key.Close();
+            return value;
         }
         else
         { return "=";

@@ -156,6 +156,9 @@ namespace Microsoft.Xna.Framework.Graphics
             canvas.Dispose();
             canvas = null;
         }
+
+        /// <summary>The batch holds nothing between End and the next Begin, so there is nothing to release.</summary>
+        public void Dispose() { }
     }
 
     /// <summary>The font art is missing, so every font is the same System.Drawing sans-serif font.</summary>
