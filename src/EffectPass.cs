@@ -17,19 +17,19 @@ public sealed partial class EffectPass
 
 	public EffectPass(Game game, int scale)
 	{
-		// Overrides the default size of 256 before bb runs, so bb sees the passed scale.
+		// Overrides the default size of 256 before BuildTexture runs, so BuildTexture sees the passed scale.
 		size = scale;
 		// Needs the 2DNoise effect in the content project, otherwise loading throws.
 		effect = game.Content.Load<Effect>("Shaders/2DNoise");
 		spriteBatch = new SpriteBatch(game.GraphicsDevice);
 		device = game.GraphicsDevice;
-		bb();
+		BuildTexture();
 	}
 
 	/// <summary>
 	/// Builds the size x size base texture from random grey noise.
 	/// </summary>
-	private void bb()
+	private void BuildTexture()
 	{
 		System.Random random = new System.Random();
 		pixels = new Color[size * size];

@@ -17,15 +17,15 @@ public sealed partial class Gradient
 	{
 		colors = args;
 		speed = num;
-		aq(oneSine);
-		ar(nl());
+		SetOneSine(oneSine);
+		SetColor(BlendColor());
 	}
 
 	/// <summary>
 	/// oneSine: the phase runs back and forth over the colours; otherwise it wraps round to the
 	/// first.
 	/// </summary>
-	public void aq(bool oneSine)
+	public void SetOneSine(bool oneSine)
 	{
 		singleWave = oneSine;
 	}
@@ -33,18 +33,18 @@ public sealed partial class Gradient
 	/// <summary>
 	/// The blend of the two colours either side of the phase.
 	/// </summary>
-	public Color nl()
+	public Color BlendColor()
 	{
 		int index = (int)phase;
 		return Color.Lerp(colors[index % colors.Length], colors[(index + 1) % colors.Length], phase - index);
 	}
 
-	public void ar(Color color)
+	public void SetColor(Color color)
 	{
 		currentColor = color;
 	}
 
-	public Color aq()
+	public Color GetColor()
 	{
 		return currentColor;
 	}
@@ -52,7 +52,7 @@ public sealed partial class Gradient
 	/// <summary>
 	/// The phase moves speed hundredths of a colour a second.
 	/// </summary>
-	public void aq(GameTime gameTime)
+	public void Update(GameTime gameTime)
 	{
 		phase += direction * speed * (float)gameTime.ElapsedGameTime.TotalSeconds / 100f;
 		if (singleWave)
@@ -73,6 +73,6 @@ public sealed partial class Gradient
 		{
 			phase %= colors.Length;
 		}
-		ar(nl());
+		SetColor(BlendColor());
 	}
 }

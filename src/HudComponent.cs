@@ -11,7 +11,7 @@ public sealed class HudComponent : DrawableGameComponent
     /// <summary>
     /// When set, the sprites are renewed on the next Update.
     /// </summary>
-    public bool hb;
+    public bool RefreshRequested;
     SpriteStyle style = SpriteStyle.Presets[0];
     Vector2[] sprites = new Vector2[0];
     Random random = new Random();
@@ -23,10 +23,10 @@ public sealed class HudComponent : DrawableGameComponent
     {
     }
 
-    public void hk(SpriteStyle preset)
+    public void SetStyle(SpriteStyle preset)
     {
         style = preset;
-        hb = true;
+        RefreshRequested = true;
     }
 
     protected override void LoadContent()
@@ -39,14 +39,14 @@ public sealed class HudComponent : DrawableGameComponent
     public override void Update(GameTime gameTime)
     {
         Viewport viewport = GraphicsDevice.Viewport;
-        if (hb)
+        if (RefreshRequested)
         {
             sprites = new Vector2[(int)style.Count];
             for (int i = 0; i < sprites.Length; i++)
             {
                 sprites[i] = new Vector2(random.Next(viewport.Width), random.Next(viewport.Height));
             }
-            hb = false;
+            RefreshRequested = false;
         }
         for (int i = 0; i < sprites.Length; i++)
         {

@@ -428,12 +428,12 @@ public sealed class MainGame : Game
 
         loaderThread.Start();
         while (Textures == null) Thread.Sleep(1);
-        Textures.ns();
+        Textures.NextTexture();
         if (ReadSetting("ComputerIndex") != "=")
         {
             if (ReadSetting("ComputerIndex") != "-1")
             {
-                Hud.hk(SpriteStyle.Presets[int.Parse(ReadSetting("ComputerIndex"))]);
+                Hud.SetStyle(SpriteStyle.Presets[int.Parse(ReadSetting("ComputerIndex"))]);
                 Hud.Visible = true;
             }
             else
@@ -443,7 +443,7 @@ public sealed class MainGame : Game
         }
         else
         {
-            Hud.hk(SpriteStyle.Presets[1]);
+            Hud.SetStyle(SpriteStyle.Presets[1]);
             Hud.Visible = true;
         }
 
@@ -491,13 +491,13 @@ public sealed class MainGame : Game
         }
         if (ReadSetting("ComputerColor") != "=")
         {
-            Screens[0].bp(ReadSetting("ComputerColor"));
+            Screens[0].SetColor(ReadSetting("ComputerColor"));
         }
         else
         {
-            Screens[0].bp("-1");
+            Screens[0].SetColor("-1");
         }
-        Screens[0].nn();
+        Screens[0].NewTexture();
 
         if (ReadSetting("FOV") != "=")
         {
@@ -615,7 +615,7 @@ public sealed class MainGame : Game
     private void RequestHudRefresh(GameTime gameTime)
     {
         // Sets a flag only. The refresh itself happens in Hud.
-        Hud.hb = true;
+        Hud.RefreshRequested = true;
     }
 
     public void OnTextChanged(object sender, EventArgs e)
@@ -838,7 +838,7 @@ public sealed class MainGame : Game
         {
             elapsedSeconds = elapsedSeconds + (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-            particles.dv(gameTime);
+            particles.Update(gameTime);
 
 
             //we need to update at singular intervals to ripple away from center(wave it) in color morph
@@ -1025,9 +1025,9 @@ public sealed class MainGame : Game
                             {
                                 cubeAlpha = 1;
                                 shellAlpha = 0;
-                                // ns runs once, when a fade-in completes, just before the hold
+                                // NextTexture runs once, when a fade-in completes, just before the hold
                                 // starts.
-                                Textures.ns();
+                                Textures.NextTexture();
                                 Phase = TransitionPhase.Hold;
                             }
 
@@ -1059,8 +1059,8 @@ public sealed class MainGame : Game
                     break;
                 case TransitionPhase.Reload:
                     {
-                        // nn makes the cubes' next starfield and sets Phase back to FadeIn.
-                        Screens[0].nn();
+                        // NewTexture makes the cubes' next starfield and sets Phase back to FadeIn.
+                        Screens[0].NewTexture();
                     }
                     break;
 
@@ -1117,7 +1117,7 @@ public sealed class MainGame : Game
             }
         }
 
-        backgroundGradient.aq(gameTime);
+        backgroundGradient.Update(gameTime);
 
 
         if (ShowInfoScreen)
@@ -1182,8 +1182,8 @@ public sealed class MainGame : Game
             {
                 // The frame is cleared to the gradient's current colour, so the background shifts
                 // over time.
-                GraphicsDevice.Clear(backgroundGradient.aq());
-                particles.dw(gameTime);
+                GraphicsDevice.Clear(backgroundGradient.GetColor());
+                particles.Draw(gameTime);
                 view = Matrix.CreateLookAt(cameraPosition, Vector3.Zero, Vector3.Up);
                 // The field of view comes from zooming or from the registry "FOV" value. A value
                 // outside 0..180 makes this call throw, and the surrounding catch then skips the
@@ -1216,7 +1216,7 @@ public sealed class MainGame : Game
                         basic.Projection = projection;
                         basic.Alpha = shellAlpha;
                         basic.TextureEnabled = true;
-                        basic.Texture = Textures.nt();
+                        basic.Texture = Textures.GetTexture();
 
                         basic.PreferPerPixelLighting = true;
                     }
@@ -1234,7 +1234,7 @@ public sealed class MainGame : Game
                         basic.Projection = projection;
                         basic.Alpha = shellAlpha;
                         basic.TextureEnabled = true;
-                        basic.Texture = Textures.nt();
+                        basic.Texture = Textures.GetTexture();
 
                         basic.PreferPerPixelLighting = true;
                     }
@@ -1258,7 +1258,7 @@ public sealed class MainGame : Game
                         basic.Projection = projection;
                         basic.Alpha = cubeAlpha;
                         basic.TextureEnabled = true;
-                        basic.Texture = Screens[0].no();
+                        basic.Texture = Screens[0].GetTexture();
                         basic.PreferPerPixelLighting = true;
                     }
                     mesh.Draw();
@@ -1278,7 +1278,7 @@ public sealed class MainGame : Game
                         basic.Projection = projection;
                         basic.Alpha = cubeAlpha;// alpha transition for loading a graphical resource, or transition as new cube created in center and old one fades out
                         basic.TextureEnabled = true;
-                        basic.Texture = Screens[0].no();
+                        basic.Texture = Screens[0].GetTexture();
                         basic.PreferPerPixelLighting = true;
                     }
                     mesh.Draw();
@@ -1298,7 +1298,7 @@ public sealed class MainGame : Game
                         basic.Projection = projection;
                         basic.Alpha = cubeAlpha;
                         basic.TextureEnabled = true;
-                        basic.Texture = Screens[0].no();
+                        basic.Texture = Screens[0].GetTexture();
                         basic.PreferPerPixelLighting = true;
                     }
                     mesh.Draw();
@@ -1320,7 +1320,7 @@ public sealed class MainGame : Game
                         // fade-in its alpha is therefore negative, until cubeAlpha passes 0.2.
                         basic.Alpha = cubeAlpha-0.2f;
                         basic.TextureEnabled = true;
-                        basic.Texture = Screens[0].no();
+                        basic.Texture = Screens[0].GetTexture();
                         basic.PreferPerPixelLighting = true;
                     }
                     mesh.Draw();

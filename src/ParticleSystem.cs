@@ -49,7 +49,7 @@ public sealed class ParticleSystem
     /// Moves the particles by their velocity in pixels a second and renews those whose life is
     /// over.
     /// </summary>
-    public void dv(GameTime gameTime)
+    public void Update(GameTime gameTime)
     {
         float seconds = (float)gameTime.ElapsedGameTime.TotalSeconds;
         for (int i = 0; i < particles.Length; i++)
@@ -66,7 +66,7 @@ public sealed class ParticleSystem
         }
     }
 
-    public void dw(GameTime gameTime)
+    public void Draw(GameTime gameTime)
     {
         spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.SaveState);
         foreach (Particle particle in particles)

@@ -35,7 +35,7 @@ public sealed class Starfield
 	/// <summary>
 	/// s is the stars' colour as System.Drawing.Color.ToArgb() text; "-1" is white.
 	/// </summary>
-	public void bp(string s)
+	public void SetColor(string s)
 	{
 		palette.Clear();
 		palette.Add(System.Drawing.Color.FromArgb(int.Parse(s)));
@@ -45,7 +45,7 @@ public sealed class Starfield
 	/// Makes a new texture of stars scattered at random on black, in the palette's colours, and
 	/// ends the Reload phase.
 	/// </summary>
-	public void nn()
+	public void NewTexture()
 	{
 		Color[] pixels = new Color[width * height];
 		for (int i = 0; i < pixels.Length; i++)
@@ -65,7 +65,7 @@ public sealed class Starfield
 		MainGame.Phase = MainGame.TransitionPhase.FadeIn;
 	}
 
-	public Texture2D no()
+	public Texture2D GetTexture()
 	{
 		return starTexture;
 	}

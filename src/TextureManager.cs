@@ -27,12 +27,12 @@ public sealed class TextureManager
     /// <summary>
     /// Steps to the next texture, round to the first after the last.
     /// </summary>
-    public void ns()
+    public void NextTexture()
     {
         current = (current + 1) % Count;
     }
 
-    public Texture2D nt()
+    public Texture2D GetTexture()
     {
         return textures[current];
     }

@@ -93,10 +93,10 @@ public class ScreensaverTests
             Update(game, 30);
         }
         Assert.Equal(MainGame.TransitionPhase.Reload, MainGame.Phase);
-        Texture2D before = MainGame.Screens[0].no();
+        Texture2D before = MainGame.Screens[0].GetTexture();
         Update(game, 30);
         Assert.Equal(MainGame.TransitionPhase.FadeIn, MainGame.Phase);
-        Assert.NotSame(before, MainGame.Screens[0].no());
+        Assert.NotSame(before, MainGame.Screens[0].GetTexture());
     }
 
     [Fact]
@@ -106,15 +106,15 @@ public class ScreensaverTests
         // Speed 100 moves one colour a second.
         Gradient bouncing = new Gradient(100, true, a, b, c);
         Gradient wrapping = new Gradient(100, false, a, b, c);
-        Assert.Equal(a, bouncing.aq());
-        bouncing.aq(new GameTime(TimeSpan.FromSeconds(0.5)));
-        Assert.Equal(new Color(50, 50, 50), bouncing.aq());
-        bouncing.aq(new GameTime(TimeSpan.FromSeconds(2)));
-        Assert.Equal(c, bouncing.aq());
-        bouncing.aq(new GameTime(TimeSpan.FromSeconds(0.5)));
-        Assert.Equal(new Color(150, 150, 150), bouncing.aq());
-        wrapping.aq(new GameTime(TimeSpan.FromSeconds(2.5)));
-        Assert.Equal(new Color(100, 100, 100), wrapping.aq());
+        Assert.Equal(a, bouncing.GetColor());
+        bouncing.Update(new GameTime(TimeSpan.FromSeconds(0.5)));
+        Assert.Equal(new Color(50, 50, 50), bouncing.GetColor());
+        bouncing.Update(new GameTime(TimeSpan.FromSeconds(2)));
+        Assert.Equal(c, bouncing.GetColor());
+        bouncing.Update(new GameTime(TimeSpan.FromSeconds(0.5)));
+        Assert.Equal(new Color(150, 150, 150), bouncing.GetColor());
+        wrapping.Update(new GameTime(TimeSpan.FromSeconds(2.5)));
+        Assert.Equal(new Color(100, 100, 100), wrapping.GetColor());
     }
 
     [Fact]
@@ -122,9 +122,9 @@ public class ScreensaverTests
     {
         new MainGame();
         Starfield starfield = new Starfield();
-        starfield.bp(System.Drawing.Color.Blue.ToArgb().ToString());
-        starfield.nn();
-        Texture2D texture = starfield.no();
+        starfield.SetColor(System.Drawing.Color.Blue.ToArgb().ToString());
+        starfield.NewTexture();
+        Texture2D texture = starfield.GetTexture();
         Color[] pixels = new Color[texture.Width * texture.Height];
         texture.GetData(pixels);
         Assert.Contains(Color.Blue, pixels);
