@@ -13,10 +13,10 @@ public sealed partial class Gradient
 	/// <summary>
 	/// Colours are used in the given order; speed scales how fast the phase advances.
 	/// </summary>
-	public Gradient(float num, bool oneSine, params Color[] args)
+	public Gradient(float speed, bool oneSine, params Color[] colors)
 	{
-		colors = args;
-		speed = num;
+		this.colors = colors;
+		this.speed = speed;
 		SetOneSine(oneSine);
 		SetColor(BlendColor());
 	}

@@ -10,15 +10,15 @@ public sealed class SpriteStyle
     /// <summary>
     /// Arguments map in order onto Rate, Count, Scale, Red, Green and Blue.
     /// </summary>
-    public SpriteStyle(string name, float speed, float micro, float fake, float aura, float strange, float ber)
+    public SpriteStyle(string name, float rate, float count, float scale, float red, float green, float blue)
     {
         Name = name;
-        Rate = speed;
-        Count = micro;
-        Scale = fake;
-        Red = aura;
-        Green = strange;
-        Blue = ber;
+        Rate = rate;
+        Count = count;
+        Scale = scale;
+        Red = red;
+        Green = green;
+        Blue = blue;
     }
 
     /// <summary>

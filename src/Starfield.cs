@@ -33,12 +33,12 @@ public sealed class Starfield
 	}
 
 	/// <summary>
-	/// s is the stars' colour as System.Drawing.Color.ToArgb() text; "-1" is white.
+	/// argb is the stars' colour as System.Drawing.Color.ToArgb() text; "-1" is white.
 	/// </summary>
-	public void SetColor(string s)
+	public void SetColor(string argb)
 	{
 		palette.Clear();
-		palette.Add(System.Drawing.Color.FromArgb(int.Parse(s)));
+		palette.Add(System.Drawing.Color.FromArgb(int.Parse(argb)));
 	}
 
 	/// <summary>
