@@ -1204,15 +1204,14 @@ public sealed class MainGame : Game
                 // the shells.
                 foreach (ModelMesh mesh in upperShellModel.Meshes)
                 {
-                    foreach (Effect ide in mesh.Effects)
+                    foreach (BasicEffect basic in mesh.Effects)
                     {
-                        BasicEffect basic = (BasicEffect)ide;
                         // sin*2 stays inside -2..2, so the clamp never bites. The upper shell bobs
                         // on sin and the lower shell on cos, and they spin in opposite directions.
                         // Translating before rotating about Y keeps the bob on the vertical axis.
-                        Matrix pbwm = upperShellTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(2.8f) * Matrix.CreateTranslation(0, MathHelper.Clamp((float)Math.Sin(elapsedSeconds * 2.0f) * 2.0f, -5, 5), 0) * Matrix.CreateRotationY(elapsedSeconds * -0.04f);
+                        Matrix world = upperShellTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(2.8f) * Matrix.CreateTranslation(0, MathHelper.Clamp((float)Math.Sin(elapsedSeconds * 2.0f) * 2.0f, -5, 5), 0) * Matrix.CreateRotationY(elapsedSeconds * -0.04f);
                         basic.View = view;
-                        basic.World = pbwm;
+                        basic.World = world;
                         basic.Projection = projection;
                         basic.Alpha = shellAlpha;
                         basic.TextureEnabled = true;
@@ -1225,12 +1224,11 @@ public sealed class MainGame : Game
 
                 foreach (ModelMesh mesh in lowerShellModel.Meshes)
                 {
-                    foreach (Effect ide in mesh.Effects)
+                    foreach (BasicEffect basic in mesh.Effects)
                     {
-                        BasicEffect basic = (BasicEffect)ide;
-                        Matrix pbwm = lowerShellTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(2.6f) * Matrix.CreateTranslation(0, MathHelper.Clamp((float)Math.Cos(elapsedSeconds * 2.0f) * 2.0f, -5, 5), 0) * Matrix.CreateRotationY(elapsedSeconds * 0.04f);
+                        Matrix world = lowerShellTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(2.6f) * Matrix.CreateTranslation(0, MathHelper.Clamp((float)Math.Cos(elapsedSeconds * 2.0f) * 2.0f, -5, 5), 0) * Matrix.CreateRotationY(elapsedSeconds * 0.04f);
                         basic.View = view;
-                        basic.World = pbwm;
+                        basic.World = world;
                         basic.Projection = projection;
                         basic.Alpha = shellAlpha;
                         basic.TextureEnabled = true;
@@ -1249,12 +1247,11 @@ public sealed class MainGame : Game
 
                 foreach (ModelMesh mesh in tiltedModel.Meshes)
                 {
-                    foreach (Effect ide in mesh.Effects)
+                    foreach (BasicEffect basic in mesh.Effects)
                     {
-                        BasicEffect basic = (BasicEffect)ide;
-                        Matrix pbwm = tiltedTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(2.3f) * Matrix.CreateRotationY(spinAngle) * Matrix.CreateRotationZ(-spinAngle) * Matrix.CreateRotationX(spinAngle);
+                        Matrix world = tiltedTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(2.3f) * Matrix.CreateRotationY(spinAngle) * Matrix.CreateRotationZ(-spinAngle) * Matrix.CreateRotationX(spinAngle);
                         basic.View = view;
-                        basic.World = pbwm;
+                        basic.World = world;
                         basic.Projection = projection;
                         basic.Alpha = cubeAlpha;
                         basic.TextureEnabled = true;
@@ -1269,12 +1266,11 @@ public sealed class MainGame : Game
 
                 foreach (ModelMesh mesh in outerModel.Meshes)
                 {
-                    foreach (Effect ide in mesh.Effects)
+                    foreach (BasicEffect basic in mesh.Effects)
                     {
-                        BasicEffect basic = (BasicEffect)ide;
-                        Matrix pbwm = outerTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(1.9f) * Matrix.CreateRotationY(spinAngle) * Matrix.CreateRotationZ(-spinAngle) * Matrix.CreateRotationX(-spinAngle);
+                        Matrix world = outerTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(1.9f) * Matrix.CreateRotationY(spinAngle) * Matrix.CreateRotationZ(-spinAngle) * Matrix.CreateRotationX(-spinAngle);
                         basic.View = view;
-                        basic.World = pbwm;
+                        basic.World = world;
                         basic.Projection = projection;
                         basic.Alpha = cubeAlpha;// alpha transition for loading a graphical resource, or transition as new cube created in center and old one fades out
                         basic.TextureEnabled = true;
@@ -1289,12 +1285,11 @@ public sealed class MainGame : Game
 
                 foreach (ModelMesh mesh in middleModel.Meshes)
                 {
-                    foreach (Effect ide in mesh.Effects)
+                    foreach (BasicEffect basic in mesh.Effects)
                     {
-                        BasicEffect basic = (BasicEffect)ide;
-                        Matrix pbwm = middleTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(1.7f) * Matrix.CreateRotationY(-spinAngle) * Matrix.CreateRotationZ(-spinAngle) * Matrix.CreateRotationX(-spinAngle);
+                        Matrix world = middleTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(1.7f) * Matrix.CreateRotationY(-spinAngle) * Matrix.CreateRotationZ(-spinAngle) * Matrix.CreateRotationX(-spinAngle);
                         basic.View = view;
-                        basic.World = pbwm;
+                        basic.World = world;
                         basic.Projection = projection;
                         basic.Alpha = cubeAlpha;
                         basic.TextureEnabled = true;
@@ -1309,12 +1304,11 @@ public sealed class MainGame : Game
 
                 foreach (ModelMesh mesh in innerModel.Meshes)
                 {
-                    foreach (Effect ide in mesh.Effects)
+                    foreach (BasicEffect basic in mesh.Effects)
                     {
-                        BasicEffect basic = (BasicEffect)ide;
-                        Matrix pbwm = innerTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(1.5f) * Matrix.CreateRotationY(spinAngle) * Matrix.CreateRotationZ(spinAngle) * Matrix.CreateRotationX(spinAngle);
+                        Matrix world = innerTransforms[mesh.ParentBone.Index] * Matrix.CreateScale(1.5f) * Matrix.CreateRotationY(spinAngle) * Matrix.CreateRotationZ(spinAngle) * Matrix.CreateRotationX(spinAngle);
                         basic.View = view;
-                        basic.World = pbwm;
+                        basic.World = world;
                         basic.Projection = projection;
                         // The inner cube is drawn 0.2 fainter than the others. At the start of a
                         // fade-in its alpha is therefore negative, until cubeAlpha passes 0.2.
