@@ -503,7 +503,7 @@ public sealed class MainGame : Game
         {
             // Convert.ToSingle uses the current culture, so a stored decimal must use that
             // culture's separator.
-            FieldOfView = (float)Convert.ToSingle(ReadSetting("FOV"));
+            FieldOfView = Convert.ToSingle(ReadSetting("FOV"));
         }
         else
         {
@@ -935,10 +935,9 @@ public sealed class MainGame : Game
                                     zoomSteps.Add(scale);
                                     count++;
                                 }
-                                float thirdF = third;
                                 float decrement;
 
-                                decrement = scale / thirdF;
+                                decrement = scale / third;
                                 for (int index = count; index < count + third; index++)
                                 {
                                     zoomSteps.Add(Math.Abs(scale = scale - decrement));
@@ -961,11 +960,10 @@ public sealed class MainGame : Game
 
                                 float scale;
                                 scale = 0.50f;
-                                float thirdF = third;
                                 float decrement;
 
 
-                                decrement = 0.50f / thirdF;
+                                decrement = 0.50f / third;
                                 for (int index = count; index < count + third; index++)
                                 {
                                     zoomSteps.Add(Math.Abs(scale = scale - decrement));
@@ -1141,9 +1139,8 @@ public sealed class MainGame : Game
     /// </summary>
     public float GetOpacityForLevel(int level)
     {
-        int value = level;
         float opacity = 0f;
-        switch (value)
+        switch (level)
         {
             case 1:
                 opacity = 0.5f;
@@ -1363,17 +1360,15 @@ public sealed class MainGame : Game
 
             Vector2 titleSize = infoFont.MeasureString(title);
 
-            Viewport titleViewport = GraphicsDevice.Viewport;
             // The title is centred horizontally, a quarter of the way down, with its middle at
             // that point after subtracting half its size.
-            Vector2 titlePosition = new Vector2(titleViewport.Width / 2, GraphicsDevice.Viewport.Height / 4);
+            Vector2 titlePosition = new Vector2(GraphicsDevice.Viewport.Width / 2, GraphicsDevice.Viewport.Height / 4);
 
             string subtitle = "LikeOld";
             Vector2 subtitleSize = infoFont.MeasureString(subtitle);
 
-            Viewport subtitleViewport = GraphicsDevice.Viewport;
             // The subtitle sits 90 px above the bottom edge and bobs by infoBob.
-            Vector2 subtitlePosition = new Vector2(subtitleViewport.Width / 2, GraphicsDevice.Viewport.Height / 1 - 90 + infoBob);
+            Vector2 subtitlePosition = new Vector2(GraphicsDevice.Viewport.Width / 2, GraphicsDevice.Viewport.Height - 90 + infoBob);
 
             spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.SaveState);
 
