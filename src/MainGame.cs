@@ -103,7 +103,7 @@ public sealed class MainGame : Game
     SpriteFont[] fonts = new SpriteFont[8]; //array of spritefonts for Ab,Sny,Old,Times,Cbrs,Mdrn,Mono,Tchwrtr
     float measuredWidth, scrollEnd;
     public static Vector2 ScrollPosition, PanelOrigin;
-    int screenWidth; //short for screenWidth, starting position of scrolling text 
+    int screenWidth; //starting position of scrolling text
     public static int DefaultWidth; //firstany wide screen size that can have scrolling text, so it flows from side to center and out without delay
     Thread loaderThread = null;
     float elapsedSeconds = 0.0f;
@@ -184,14 +184,14 @@ public sealed class MainGame : Game
     IntPtr parentHandle = System.IntPtr.Zero;
     public static bool ResetRequested = false;
     public static List<Color> ColorPalette = new List<Color>();
-    public static int TitleColorIndex = 5;
+    public static int ScrollColorIndex = 5;
     public static int TimeColorIndex = 1;
     public static bool ShowInfoScreen = false;
     public static bool IsReady = false;
     public static bool IsDebug = false;
     public static int CurrentIndex = -1; //use for adding bellarix credits to multiple games
     public static int LastIndex = 0;
-    public static bool ShowPeriodically = true;
+    public static bool ZoomPeriodically = true;
     public static bool ShowClock = true;
     public static List<Starfield> Screens = new List<Starfield>();
     public static float FieldOfView = 60.0f;
@@ -399,7 +399,7 @@ public sealed class MainGame : Game
                 NativeMethods.MoveWindow(Window.Handle, rect.X, rect.Y, rect.Width, rect.Height, false);
                 // Input must already be assigned before Initialize runs on this path, or this line
                 // throws. Typing in the settings box restarts the scroller from the right edge.
-                Input.profileNameTextBox.TextChanged += new EventHandler(OnTextChanged); //text input to scroll from settings form
+                Input.scrollTextBox.TextChanged += new EventHandler(OnTextChanged); //text input to scroll from settings form
             }
         }
 
@@ -514,11 +514,11 @@ public sealed class MainGame : Game
             // "False" in textDirection means the zoom target is picked again periodically.
             if (ReadSetting("textDirection") == "False")
             {
-                ShowPeriodically = true;
+                ZoomPeriodically = true;
             }
             else
             {
-                ShowPeriodically = false;
+                ZoomPeriodically = false;
             }
         }
         if (ReadSetting("MatrixRain") != "=")
@@ -573,7 +573,7 @@ public sealed class MainGame : Game
         {
             // TextFont is used as an index into ColorPalette for the scroller's colour, not as a
             // font.
-            TitleColorIndex = int.Parse(ReadSetting("TextFont"));
+            ScrollColorIndex = int.Parse(ReadSetting("TextFont"));
         }
         if (ReadSetting("OnScreenFont") != "=")
         {
@@ -847,9 +847,9 @@ public sealed class MainGame : Game
             // has finished.
             if (zoomPickTimer > zoomPickInterval)
             {
-                // With ShowPeriodically false, no new zoom is picked after the first one, since
+                // With ZoomPeriodically false, no new zoom is picked after the first one, since
                 // pickNewZoom starts true.
-                if (ShowPeriodically == true)
+                if (ZoomPeriodically == true)
                 {
                     pickNewZoom = true;
                 }
@@ -920,9 +920,9 @@ public sealed class MainGame : Game
                             {
                                 float scale;
                                 // Level comes from random.Next(0, 7). Level 0 maps to 0 in
-                                // GetOpacityForLevel, so every step adds nothing and this zoom
+                                // GetZoomStepForLevel, so every step adds nothing and this zoom
                                 // ends only when the step list runs out.
-                                scale = GetOpacityForLevel(level);
+                                scale = GetZoomStepForLevel(level);
                                 int span = Convert.ToInt32(targetFieldOfView - startFieldOfView);
 
                                 // Example: from 60 to a target of 100, span is 40 and third is 13.
@@ -1137,33 +1137,33 @@ public sealed class MainGame : Game
     /// Levels 1..6 map to 0.5..1.0 in steps of 0.1, and every other level maps to 0. The result is
     /// used as a zoom step size.
     /// </summary>
-    public float GetOpacityForLevel(int level)
+    public float GetZoomStepForLevel(int level)
     {
-        float opacity = 0f;
+        float step = 0f;
         switch (level)
         {
             case 1:
-                opacity = 0.5f;
+                step = 0.5f;
                 break;
             case 2:
-                opacity = 0.6f;
+                step = 0.6f;
                 break;
             case 3:
-                opacity = 0.7f;
+                step = 0.7f;
                 break;
             case 4:
-                opacity = 0.8f;
+                step = 0.8f;
                 break;
             case 5:
-                opacity = 0.9f;
+                step = 0.9f;
                 break;
             case 6:
-                opacity = 1.0f;
+                step = 1.0f;
                 break;
             default:
                 break;
         }
-        return opacity;
+        return step;
     }
 
     protected override void Draw(GameTime gameTime)
@@ -1347,7 +1347,7 @@ public sealed class MainGame : Game
                 {
                     spriteBatch.DrawString(fonts[FontIndex], DisplayText, new Vector2(ScrollPosition.X + 2, ScrollPosition.Y + 2), Color.Black);
                 }
-                spriteBatch.DrawString(fonts[FontIndex], DisplayText, ScrollPosition, ColorPalette[TitleColorIndex]);
+                spriteBatch.DrawString(fonts[FontIndex], DisplayText, ScrollPosition, ColorPalette[ScrollColorIndex]);
                 spriteBatch.End();
             }
 

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 /// </summary>
 public sealed class OptionsForm : Form
 {
-    public TextBox profileNameTextBox = new TextBox();
+    public TextBox scrollTextBox = new TextBox();
     CheckBox showTextBox;
     Panel previewPanel = new Panel();
     Thread preview;
@@ -48,9 +48,9 @@ public sealed class OptionsForm : Form
         AddCheck("MeshBlending", "Blend the meshes");
         showTextBox = AddCheck("ShowText", "Show the text");
         showTextBox.CheckedChanged += delegate { MainGame.ShowScroller = showTextBox.Checked; };
-        profileNameTextBox.Text = MainGame.ReadSetting("SRText");
-        Add("Text", profileNameTextBox);
-        values["SRText"] = delegate { return profileNameTextBox.Text; };
+        scrollTextBox.Text = MainGame.ReadSetting("SRText");
+        Add("Text", scrollTextBox);
+        values["SRText"] = delegate { return scrollTextBox.Text; };
         // "None" is stored for 0 passes: the text then scrolls without end.
         string scrollingText = MainGame.ReadSetting("ScrollingText");
         NumericUpDown passes = AddNumber("Passes (0: no end)", 0, 100, scrollingText == "None" ? 0 : Convert.ToDecimal(scrollingText));
@@ -98,7 +98,7 @@ public sealed class OptionsForm : Form
     {
         base.OnShown(e);
         MainGame.Input = this;
-        MainGame.DisplayText = profileNameTextBox.Text;
+        MainGame.DisplayText = scrollTextBox.Text;
         MainGame.ShowScroller = showTextBox.Checked;
         MainGame.ResizePending = true;
         IntPtr host = previewPanel.Handle;

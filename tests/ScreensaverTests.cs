@@ -197,7 +197,7 @@ public class ScreensaverTests
                 timer.Tick += delegate
                 {
                     timer.Stop();
-                    form.profileNameTextBox.Text = "typed";
+                    form.scrollTextBox.Text = "typed";
                     previewed = MainGame.DisplayText;
                     form.Controls.OfType<ComboBox>().First().SelectedIndex = 0;
                     (ok ? form.AcceptButton : form.CancelButton).PerformClick();
