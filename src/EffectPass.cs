@@ -17,7 +17,8 @@ public sealed partial class EffectPass
 
 	public EffectPass(Game game, int scale)
 	{
-		// Overrides the default size of 256 before BuildTexture runs, so BuildTexture sees the passed scale.
+		// Overrides the default size of 256 before BuildTexture runs, so BuildTexture sees the passed
+		// scale.
 		size = scale;
 		// Needs the 2DNoise effect in the content project, otherwise loading throws.
 		effect = game.Content.Load<Effect>("Shaders/2DNoise");

@@ -1023,8 +1023,8 @@ public sealed class MainGame : Game
                             {
                                 cubeAlpha = 1;
                                 shellAlpha = 0;
-                                // NextTexture runs once, when a fade-in completes, just before the hold
-                                // starts.
+                                // NextTexture runs once, when a fade-in completes, just before the
+                                // hold starts.
                                 Textures.NextTexture();
                                 Phase = TransitionPhase.Hold;
                             }
